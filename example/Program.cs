@@ -1,5 +1,6 @@
 // The host example: loads the gameplay scene, then plays the commands of standard input, one a
-// line: "wait S" plays S seconds; "NAME [ARG]" calls GamePlay's public method NAME, as a button does.
+// line: "wait S" plays S seconds; "drop NAME" drives the current vehicle into the active drop point
+// NAME; "NAME [ARG]" calls GamePlay's public method NAME, as a button does.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -20,6 +21,17 @@ public static class Program
             if (words.Length > 1 && words[0] == "wait")
             {
                 Host.Play(float.Parse(words[1], CultureInfo.InvariantCulture));
+            }
+            else if (words.Length > 1 && words[0] == "drop")
+            {
+                // The physics' part: the vehicle enters the drop point's trigger.
+                DropPoint dropPoint = UnityEngine.Object.FindObjectsOfType<DropPoint>().FirstOrDefault(d => d.name == words[1]);
+                if (dropPoint == null)
+                {
+                    Console.WriteLine("no active drop point " + words[1]);
+                    continue;
+                }
+                dropPoint.gameObject.SendMessage("OnTriggerEnter", game.playerMiniMapTarget.m_Target.GetComponent<Collider>());
             }
             else if (method != null)
             {
@@ -63,8 +75,9 @@ public static class Program
                 texts += " " + field.Name + "=" + text.text;
             }
         }
-        return string.Format(CultureInfo.InvariantCulture, "t={0:0.0} timeScale={1} volume={2} active:{3}{4} vehicle={5} playerCam={6} bikeCam={7}",
+        return string.Format(CultureInfo.InvariantCulture, "t={0:0.0} timeScale={1} volume={2} active:{3}{4} vehicle={5} playerCam={6} bikeCam={7} dropPoints={8}",
             Host.played, Time.timeScale, AudioListener.volume, active, texts,
-            game.playerMiniMapTarget.m_Target?.name, game.playerCam.playerCar?.name, game.bikeCam.target?.name);
+            game.playerMiniMapTarget.m_Target?.name, game.playerCam.playerCar?.name, game.bikeCam.target?.name,
+            string.Join(",", UnityEngine.Object.FindObjectsOfType<DropPoint>().Select(d => d.name)));
     }
 }

@@ -52,6 +52,13 @@ public static class Scene
             {
                 field.SetValue(truck, Vehicles(field.Name, 3));
             }
+            if (field.Name.EndsWith("DropPoints"))
+            {
+                foreach (GameObject dropPoint in (GameObject[])field.GetValue(truck))
+                {
+                    dropPoint.AddComponent<DropPoint>();
+                }
+            }
         }
         Add<LevelManger>("LevelManger", true);
 
@@ -62,11 +69,16 @@ public static class Scene
             GamePlay.Missions mission = game._Missions[i] = new GamePlay.Missions();
             mission.missionType = types[i] == 'L' ? GamePlay.MissionType.Load : types[i] == 'U' ? GamePlay.MissionType.Unload : GamePlay.MissionType.Transport;
             mission.levelToActivate = New(level + "levelToActivate", false);
+            if (types[i] != 'L')
+            {
+                // Where the ATVs are unloaded to, or the truck is driven to.
+                mission.levelToActivate.AddComponent<DropPoint>();
+            }
             mission.playerPosition = New(level + "playerPosition", true).transform;
             mission.playerPosition.position = new Vector3(100 * i, 0, 50);
             mission.playerPosition.rotation = Quaternion.CreateFromYawPitchRoll(i, 0, 0);
             mission.myTimer = 90;
-            mission.ATVs = Vehicles(level + "ATVs", types[i] == 'L' ? 2 + i % 2 : 0);
+            mission.ATVs = Vehicles(level + "ATVs", types[i] == 'L' ? 2 : 0);
             mission.ramp1 = tracks[i] == '1';
             mission.ramp2 = tracks[i] == '2';
             mission.ramp3 = tracks[i] == '3';

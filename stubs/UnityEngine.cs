@@ -27,6 +27,12 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             return (T)(Object)copy;
         }
+
+        // The components of type T on active objects.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Host.objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToArray();
+        }
     }
 
     public class GameObject : Object
@@ -305,7 +311,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>());
+            return Object.FindObjectsOfType<MonoBehaviour>();
         }
 
         internal static void Schedule(double delay, Action run)

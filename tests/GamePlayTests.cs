@@ -23,6 +23,13 @@ public class GamePlayTests
         return game;
     }
 
+    // The physics' part: the current vehicle enters the drop point's trigger.
+    static void Drop(GamePlay game, GameObject dropPoint)
+    {
+        Assert.True(dropPoint.activeSelf);
+        dropPoint.SendMessage("OnTriggerEnter", game.playerMiniMapTarget.m_Target.GetComponent<Collider>());
+    }
+
     [Fact]
     public void StartingALoadLevelSendsOutItsFirstATV()
     {
@@ -130,6 +137,68 @@ public class GamePlayTests
         Assert.All(truck.dumyATVsSecondRamp, atv => Assert.True(atv.activeSelf));
         Assert.All(truck.secondTrackDropPoints, dropPoint => Assert.False(dropPoint.activeSelf));
         Assert.False(truck.ramp1.activeSelf || truck.ramp2.activeSelf || truck.ramp3.activeSelf);
+    }
+
+    [Fact]
+    public void ALoadLevelEndsWhenEachATVIsParkedOnTheTruck()
+    {
+        GamePlay game = Start(1);
+        GameObject[] dropPoints = TruckController.ins.firstTrackDropPoints;
+        Host.Play(5.2f);
+        Drop(game, dropPoints[0]);
+        Assert.False(dropPoints[0].activeSelf);
+        Assert.Same(game._Missions[0].ATVs[1], game.playerMiniMapTarget.m_Target);
+        Assert.False(game.LevelUp_pnl.activeSelf);
+        Drop(game, dropPoints[1]);
+        Host.Play(0.1f);
+        Assert.True(game.LevelUp_pnl.activeSelf);
+        Assert.Equal("奖励: 250", game.reward_txt.text);
+        Assert.Equal("额外奖励: 150", game.fair_txt.text);
+        Assert.Equal("1100", game.totalScore_txt.text);
+        Assert.Contains("[Analytics] NewProgressionEvent Complete Levels Level1", output.ToString());
+        Drop(game, dropPoints[1]);
+        Host.Play(0.1f);
+        Assert.Equal(1100, PlayerPrefs.GetInt("Score"));
+    }
+
+    [Fact]
+    public void AnUnloadLevelEndsWhenTheLastATVReachesItsTarget()
+    {
+        GamePlay game = Start(4);
+        GameObject target = game._Missions[3].levelToActivate;
+        Drop(game, target);
+        Assert.Same(TruckController.ins.ATVsFirstRamp[1], game.playerMiniMapTarget.m_Target);
+        Assert.False(TruckController.ins.ATVsFirstRamp[0].activeSelf);
+        Drop(game, target);
+        Assert.False(game.levelComplete);
+        Drop(game, target);
+        Host.Play(0.1f);
+        Assert.True(game.LevelUp_pnl.activeSelf);
+        Assert.Equal(1120, PlayerPrefs.GetInt("Score"));
+    }
+
+    [Fact]
+    public void ATransportLevelEndsWhenTheTruckReachesItsTarget()
+    {
+        GamePlay game = Start(3);
+        Drop(game, game._Missions[2].levelToActivate);
+        Host.Play(0.1f);
+        Assert.True(game.LevelUp_pnl.activeSelf);
+        Assert.False(game.carControls.activeSelf);
+        Assert.Equal(RigidbodyConstraints.FreezeAll, game.PlayerCars[0].GetComponent<Rigidbody>().constraints);
+        Assert.Equal(1100, PlayerPrefs.GetInt("Score"));
+    }
+
+    [Fact]
+    public void LevelTwoParksItsFirstATVAtTheSecondDropPoint()
+    {
+        GamePlay game = Start(2);
+        GameObject[] dropPoints = TruckController.ins.secondTrackDropPoints;
+        Assert.True(TruckController.ins.dumyATVsSecondRamp[2].activeSelf);
+        Assert.False(dropPoints[0].activeSelf);
+        Drop(game, dropPoints[1]);
+        Assert.True(dropPoints[2].activeSelf);
+        Assert.Same(game._Missions[1].ATVs[1], game.playerMiniMapTarget.m_Target);
     }
 
     [Fact]
