@@ -280,7 +280,7 @@ public class GamePlay : MonoBehaviour
                 TruckController.ins.dumyATVsFirstRamp[i].SetActive(true);
                 TruckController.ins.firstTrackDropPoints[i].SetActive(false);
                 TruckController.ins.ramp1.SetActive(false);
-                TruckController.ins.ramp1.SetActive(false);
+                TruckController.ins.ramp2.SetActive(false);
                 if (TruckController.ins.ramp3 != null)
                 {
                     TruckController.ins.ramp3.SetActive(false);
@@ -411,17 +411,18 @@ public class GamePlay : MonoBehaviour
 
     public void ConvertTimer()
     {
-        // Example: 125.4 seconds gives Floor(2.09) = "02" and 5.4 = "05", so the label reads
+        // Example: 125.4 seconds gives Floor(2.09) = "02" and Floor(5.4) = "05", so the label reads
         // "02:05".
         string miniutes = Mathf.Floor(_Missions[levelNo - 1].myTimer / 60).ToString("00");
-        string seconds = (_Missions[levelNo - 1].myTimer % 60).ToString("00");
+        string seconds = Mathf.Floor(_Missions[levelNo - 1].myTimer % 60).ToString("00");
         timerTxt.text = miniutes + ":" + seconds;
     }
 
     public void CameraRotate()
     {
         slowMotionCamera.SetActive(true);
-        rotateCam = true;
+        actionCamera = slowMotionCamera;
+        inStartRotateCam = true;
     }
     public void TimeStop()
     {
@@ -468,9 +469,9 @@ public class GamePlay : MonoBehaviour
             PlayerCars[carIndex].GetComponent<RCC_CarControllerV3>().StartEngine();
             PlayerCars[carIndex].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             audioSource.volume = 0.5f;
-            // Resuming sets timeScale straight back to 1. If it runs within a second of pausing,
-            // the pending TimeStop still fires and freezes time again.
+            // Resuming sets timeScale straight back to 1 and cancels a TimeStop still pending.
             Time.timeScale = 1;
+            CancelInvoke("TimeStop");
         }
     }
     public IEnumerator LevelUp()

@@ -130,7 +130,12 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Host.Schedule(time, () => Host.Call(this, methodName));
+            Host.Schedule(time, () => Host.Call(this, methodName), (this, methodName));
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Host.Cancel((this, methodName));
         }
 
         // Runs the routine to its first yield at once.
@@ -279,7 +284,7 @@ namespace UnityEngine
     public static class Host
     {
         internal static List<GameObject> objects = new List<GameObject>();
-        static List<(double due, int frame, Action run)> pending = new List<(double, int, Action)>();
+        static List<(double due, int frame, Action run, object tag)> pending = new List<(double, int, Action, object)>();
         static double clock;
         static int frame;
         public static double played;
@@ -314,9 +319,14 @@ namespace UnityEngine
             return Object.FindObjectsOfType<MonoBehaviour>();
         }
 
-        internal static void Schedule(double delay, Action run)
+        internal static void Schedule(double delay, Action run, object tag = null)
         {
-            pending.Add((clock + delay, frame, run));
+            pending.Add((clock + delay, frame, run, tag));
+        }
+
+        internal static void Cancel(object tag)
+        {
+            pending.RemoveAll(p => Equals(p.tag, tag));
         }
 
         // Finds the method by name, private ones too, as Unity does.

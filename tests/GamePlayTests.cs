@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -221,6 +222,52 @@ public class GamePlayTests
         Assert.True(game.OnPlay_pnl.activeSelf);
         Assert.True(engine.engineRunning);
         Assert.Equal(0.5f, game.GetComponent<AudioSource>().volume);
+    }
+
+    [Fact]
+    public void ResumingWithinASecondOfPausingKeepsTimeRunning()
+    {
+        GamePlay game = Start(1);
+        Host.Play(5.5f);
+        game.PauseUnPause();
+        Host.Play(0.5f);
+        game.PauseUnPause();
+        Host.Play(1f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(game.Pause_pnl.activeSelf);
+    }
+
+    [Fact]
+    public void TheSlowMotionCameraCirclesTheTruckFacingIt()
+    {
+        GamePlay game = Start(1);
+        Transform camera = game.slowMotionCamera.transform;
+        Vector3 truck = game.PlayerCars[0].transform.position;
+        float distance = Vector3.Distance(camera.position, truck);
+        game.CameraRotate();
+        Host.Play(1f);
+        Assert.True(game.slowMotionCamera.activeSelf);
+        Assert.NotEqual(Vector3.Zero, camera.position);
+        Assert.Equal(distance, Vector3.Distance(camera.position, truck), 3);
+        Vector3 forward = Vector3.Transform(Vector3.UnitZ, camera.rotation);
+        Assert.Equal(1, Vector3.Dot(forward, Vector3.Normalize(truck - camera.position)), 4);
+    }
+
+    [Fact]
+    public void TheTimerLabelFloorsTheSeconds()
+    {
+        GamePlay game = Start(1);
+        game._Missions[0].myTimer = 119.6f;
+        game.ConvertTimer();
+        Assert.Equal("01:59", game.timerTxt.text);
+    }
+
+    [Fact]
+    public void LevelSixTakesAllTheRampsIn()
+    {
+        Start(6);
+        TruckController truck = TruckController.ins;
+        Assert.False(truck.ramp1.activeSelf || truck.ramp2.activeSelf || truck.ramp3.activeSelf);
     }
 
     [Fact]
