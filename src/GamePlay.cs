@@ -433,13 +433,19 @@ public class GamePlay : MonoBehaviour
         for(int i = 0; i < PlayerCars.Length; i++)
         {
             print(carName);
-            // The matching prefab is spawned as a new instance at the current car's pose. Every
-            // non-matching entry is deactivated, which includes the current car unless it is the
-            // match.
+            // The matching car is spawned as a new instance at the current car's pose, and the
+            // instance takes its place as the current car. Every other entry, and the matching
+            // one itself, is deactivated.
             if(PlayerCars[i].name == carName)
             {
                 print("Inside If");
-                playerCam.SetPlayerCar(Instantiate(PlayerCars[i],PlayerCars[carIndex].transform.position,PlayerCars[carIndex].transform.rotation));
+                GameObject car = Instantiate(PlayerCars[i],PlayerCars[carIndex].transform.position,PlayerCars[carIndex].transform.rotation);
+                car.name = carName;
+                car.SetActive(true);
+                PlayerCars[i].SetActive(false);
+                PlayerCars[i] = car;
+                carIndex = i;
+                playerCam.SetPlayerCar(car);
             }
             else
             {

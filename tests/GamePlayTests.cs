@@ -302,11 +302,22 @@ public class GamePlayTests
         GamePlay game = Start(3);
         game.CarChange("UpgradedTruck");
         GameObject upgraded = game.playerCam.playerCar;
-        Assert.Equal("UpgradedTruck(Clone)", upgraded.name);
+        Assert.Equal("UpgradedTruck", upgraded.name);
         Assert.NotNull(upgraded.GetComponent<RCC_CarControllerV3>());
         Assert.Equal(game._Missions[2].playerPosition.position, upgraded.transform.position);
         Assert.Equal(game._Missions[2].playerPosition.rotation, upgraded.transform.rotation);
         Assert.False(game.PlayerCars[0].activeSelf);
+        // The new truck is the current car: it is out, and resuming from a pause starts it.
+        Assert.True(upgraded.activeSelf);
+        game.PauseUnPause();
+        game.PauseUnPause();
+        Assert.True(upgraded.GetComponent<RCC_CarControllerV3>().engineRunning);
+        Assert.Equal(RigidbodyConstraints.None, upgraded.GetComponent<Rigidbody>().constraints);
+        // Choosing the current truck again replaces it and leaves no second one out.
+        game.CarChange("UpgradedTruck");
+        Assert.False(upgraded.activeSelf);
+        Assert.True(game.PlayerCars[game.carIndex].activeSelf);
+        Assert.Same(game.playerCam.playerCar, game.PlayerCars[game.carIndex]);
     }
 
     [Fact]
