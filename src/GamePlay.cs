@@ -69,7 +69,6 @@ public class GamePlay : MonoBehaviour
     bool isLevelFail;
     bool gameEnd;
     bool gameStart;
-    bool rotateCam;
     bool inStartRotateCam;
 
     [HideInInspector]
